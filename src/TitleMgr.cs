@@ -284,9 +284,7 @@ public class TitleMgr : MonoBehaviour
 
     private void setAd()
     {
-        string name = string.Empty;
-       
-        name = "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX";
+        string name = "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX";
 
         BannerView bannerView = new BannerView(name, AdSize.Banner, AdPosition.Bottom);
 
