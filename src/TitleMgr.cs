@@ -176,9 +176,9 @@ public class TitleMgr : MonoBehaviour
         PlayerPrefs.SetInt("INIT", 1);
         if (initFlg)
         {
-            int tmpSoud = PlayerPrefs.GetInt("SOUND", 0);
+            int tmpSound = PlayerPrefs.GetInt("SOUND", 0);
             PlayerPrefs.DeleteAll();
-            PlayerPrefs.SetInt("SOUND", tmpSoud);
+            PlayerPrefs.SetInt("SOUND", tmpSound);
             PlayerPrefs.SetInt("INIT", 1);
 
             PlayerPrefs.SetInt("GAME_TIME", 0);
