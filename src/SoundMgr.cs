@@ -109,9 +109,9 @@ public class SoundMgr : MonoBehaviour
 
 		if (index >= 10)
 		{
-			int realIndex = (index - 10);
+			int realIndex = index - 10;
 			// All cue sounds share one source, so a new cue stops any cue still playing.
-			AudioSource cueSource = audioSources[(audioSources.Length - 1)];
+			AudioSource cueSource = audioSources[audioSources.Length - 1];
 			// The volume is reset to base on every call so that an override, such as INIT_HURIKO
 			// at 0.1, does not carry over to the next cue.
 			cueSource.volume = SE_VOLUME_BASE;
@@ -163,7 +163,7 @@ public class SoundMgr : MonoBehaviour
 		// Any index 10 or above stops the shared cue source, whichever clip it is playing.
 		if (index >= 10)
 		{
-			AudioSource cueSource = audioSources[(audioSources.Length - 1)];
+			AudioSource cueSource = audioSources[audioSources.Length - 1];
 			if (cueSource.isPlaying)
 			{
 				cueSource.Stop();
